@@ -1,0 +1,13 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Serializable so min and max can be edited when used as a field.
+/// </summary>
+[Serializable]
+public class Boundary {
+
+    public Vector2 min = Vector2.zero;
+    public Vector2 max = Vector2.zero;
+
+}
