@@ -15,7 +15,7 @@ public class CharacterHealth : MonoBehaviour
     public AudioClip[] ouchClips;
     public AudioClip dieSound;
     public ScreenFaderInOut screenFaderScript;
-    public List<SlimeyScript> slimeys;
+    public List<Enemy_FireBall> slimeys;
 
     public Camera CameraDeath;
     public SpriteRenderer DeathSkull;
@@ -179,7 +179,7 @@ public class CharacterHealth : MonoBehaviour
             Physics2D.gravity = -Physics2D.gravity;
             Flip();
 
-            foreach (SlimeyScript slimey in slimeys)
+            foreach (Enemy_FireBall slimey in slimeys)
             {
                 slimey.flipMe = true;
             }

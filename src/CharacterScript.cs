@@ -32,15 +32,15 @@ public class CharacterScript : MonoBehaviour
 
 
     //ESP: TOUCH CONTROL FOR JUMP
-    public Joystick jumpButton;
+    public JoystickSprite jumpButton;
     //ESP: TOUCH CONTROL FOR LEFT 
-    public Joystick leftButton;
+    public JoystickSprite leftButton;
     //ESP: TOUCH CONTROL FOR RIGHT
-    public Joystick rightButton;
+    public JoystickSprite rightButton;
     //ESP: TOUCH CONTROL FOR MENU
-    public Joystick menuButton;
+    public JoystickSprite menuButton;
     //ESP: TOUCH CONTROL FOR RELOAD
-    public Joystick reloadButton;
+    public JoystickSprite reloadButton;
 
     //ESP: INSTANCE VARIABLE FOR THE MOVING DIRECTION
     public float move;

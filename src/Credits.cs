@@ -7,7 +7,7 @@ public class Credits : MonoBehaviour {
 
 		public Vector3 moveTo;
 		public float speed = 29;
-		public Joystick backButton;
+		public JoystickSprite backButton;
 		public ScreenFaderInOut screenFader;
 	    bool levelIsLoaded;
 		float maxLoadTimer = 1;
