@@ -157,7 +157,7 @@ public static class Program
     }
 
     /// <summary>StartGame first, then the menus, then every level, as the scripts load and name them.</summary>
-    static string[] BuildList()
+    public static string[] BuildList()
     {
         List<string> names = new List<string> { "StartGame", "LoadLevelNames" };
         for (int i = 0; i <= 5; i++) names.Add("LevelLoader" + i);
@@ -185,7 +185,7 @@ public static class Program
 
     // ---- shared helpers: an object with a collider and a sprite, a camera, a touch button, a fader
 
-    static GameObject Make(string name, float x, float y, float width = 0, float height = 0, string tag = "Untagged", bool trigger = false, bool sprite = false)
+    public static GameObject Make(string name, float x, float y, float width = 0, float height = 0, string tag = "Untagged", bool trigger = false, bool sprite = false)
     {
         GameObject go = new GameObject(name);
         go.tag = tag;
@@ -208,12 +208,12 @@ public static class Program
         return go;
     }
 
-    static Camera MakeCamera(string name, float x, float y)
+    public static Camera MakeCamera(string name, float x, float y)
     {
         return Make(name, x, y).AddComponent<Camera>();
     }
 
-    static JoystickSprite Button(string name, Camera cam, float x, float y)
+    public static JoystickSprite Button(string name, Camera cam, float x, float y)
     {
         GameObject go = Make(name, x, y, 1.2f, 1.2f, trigger: true, sprite: true);
         JoystickSprite button = go.AddComponent<JoystickSprite>();
@@ -222,12 +222,12 @@ public static class Program
         return button;
     }
 
-    static ScreenFaderInOut Fader(float x, float y)
+    public static ScreenFaderInOut Fader(float x, float y)
     {
         return Make("ScreenFader", x, y, sprite: true).AddComponent<ScreenFaderInOut>();
     }
 
-    static AudioClip Clip(string name)
+    public static AudioClip Clip(string name)
     {
         return new AudioClip { name = name };
     }
@@ -251,7 +251,7 @@ public static class Program
 
     static void BuildStartGame()
     {
-        Camera cam = MakeCamera("Main Camera", 0, 0);
+        Camera cam = MakeCamera("MainCamera", 0, 0);
         Make("GameMusic", 0, 0).AddComponent<AudioSource>();
         ButtonPlay menu = Make("Menu", 0, 0).AddComponent<ButtonPlay>();
         menu.mainMusic = Clip("mainMusic");
@@ -268,7 +268,7 @@ public static class Program
 
     static void BuildLoadLevelNames()
     {
-        Camera cam = MakeCamera("Main Camera", 0, 0);
+        Camera cam = MakeCamera("MainCamera", 0, 0);
         LoadLevelNames page = Make("LevelNames", 0, 0).AddComponent<LoadLevelNames>();
         page.tutLevels = Button("TutorialLevels", cam, -3, 3.5f);
         page.tutLevelsStart = Button("TutorialLevelsStart", cam, 3, 3.5f);
@@ -288,7 +288,7 @@ public static class Program
 
     static void BuildLevelLoader(int world)
     {
-        Camera cam = MakeCamera("Main Camera", 0, 0);
+        Camera cam = MakeCamera("MainCamera", 0, 0);
         LevelLoader page = Make("LevelLoader", 0, 0).AddComponent<LevelLoader>();
         page.currentLevelLoader = "LevelLoader" + world;
         page.nextLevelLoader = world < 5 ? "LevelLoader" + (world + 1) : "LoadLevelNames";
@@ -305,7 +305,7 @@ public static class Program
 
     static void BuildCredits()
     {
-        Camera cam = MakeCamera("Main Camera", 0, 0);
+        Camera cam = MakeCamera("MainCamera", 0, 0);
         GameObject scroll = Make("CreditsText", 0, -8);
         Credits credits = scroll.AddComponent<Credits>();
         credits.creditsText = scroll.AddComponent<Text>();
@@ -344,7 +344,7 @@ public static class Program
         JoystickSprite menu = Button("Menu", gui, 993.5f, 1003.5f);
         JoystickSprite reload = Button("Reload", gui, 1006.5f, 1003.5f);
         ScreenFaderInOut fader = Fader(0, 4);
-        Camera main = MakeCamera("Main Camera", 0, 4);
+        Camera main = MakeCamera("MainCamera", 0, 4);
         CameraRotation follow = main.gameObject.AddComponent<CameraRotation>();
         follow.target = character.transform;
         follow.minPositionX = -2;
@@ -458,11 +458,13 @@ public static class Program
         drop.AddComponent<GoopDrop>();
         Make("Goop", 26, 7.5f, sprite: true).AddComponent<Enemy_Goop>().GoopDrop = drop.GetComponent<Rigidbody2D>();
 
-        GameObject ball = Make("FireBall", 30, 0.4f, 0.8f, 0.8f, "Enemy", sprite: true);
+        // Its ground check sits at its centre, so that it still finds the ground after its squash
+        // turns it upside down.
+        GameObject ball = Make("FireBall", 30, 0.15f, 0.8f, 0.3f, "Enemy", sprite: true);
         ball.AddComponent<Rigidbody2D>();
         ball.AddComponent<Animator>();
         Enemy_FireBall fireBall = ball.AddComponent<Enemy_FireBall>();
-        fireBall.groundCheck = Child("FireBallGroundCheck", ball, 0, -0.4f).transform;
+        fireBall.groundCheck = Child("FireBallGroundCheck", ball, 0, 0).transform;
         fireBall.whatIsGround = ground;
 
         GameObject spine = Make("Spine", 36, 3, 8, 8, "Enemy", trigger: true, sprite: true);
@@ -485,7 +487,7 @@ public static class Program
         }
         GameObject label = Child("FlyerLabel", GameObject.Find("Flyer"), 0, 0);
         label.AddComponent<GUITexture>();
-        label.AddComponent<GuiTexturePos>().cam = GameObject.Find("Main Camera").GetComponent<Camera>();
+        label.AddComponent<GuiTexturePos>().cam = GameObject.Find("MainCamera").GetComponent<Camera>();
 
         Make("Laser", 48, 1.5f, 0.3f, 3, "EnemyTrigger", trigger: true, sprite: true).AddComponent<Laser>();
         Make("Chainsaw", 52, 0.5f, 1, 1, "EnemyTrigger", trigger: true, sprite: true).AddComponent<Chainsaw>();
