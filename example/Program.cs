@@ -432,21 +432,28 @@ public static class Program
     static Enemy_FireBall BuildEnemies(Transform player, LayerMask ground)
     {
         Make("GravityShifter", -4, 0.5f, 1, 1, "GravityShifter", sprite: true);
-        Make("ChangeDirLeft", 5, 0.5f, 0.2f, 2, "ChangeDir", trigger: true);
-        Make("ChangeDirRight", 11, 0.5f, 0.2f, 2, "ChangeDir", trigger: true);
-        GameObject slug = Make("Slug", 8, 0.4f, 1, 0.8f, "EnemyTrigger", trigger: true, sprite: true);
+        GameObject spine = Make("Spine", 6, 3, 6, 6, "Enemy", trigger: true, sprite: true);
+        spine.AddComponent<Animator>();
+        Enemy_Spine chaser = spine.AddComponent<Enemy_Spine>();
+        chaser.player = player;
+        chaser.time = 3;
+        Child("SpineSpikes", spine, 0, 0, 0.8f, 0.8f, "EnemyTrigger", trigger: true);
+
+        Make("ChangeDirLeft", 10.5f, 0.5f, 0.2f, 2, "ChangeDir", trigger: true);
+        Make("ChangeDirRight", 15.5f, 0.5f, 0.2f, 2, "ChangeDir", trigger: true);
+        GameObject slug = Make("Slug", 13, 0.4f, 1, 0.8f, "EnemyTrigger", trigger: true, sprite: true);
         slug.AddComponent<Animator>();
         slug.AddComponent<Enemy_Slug>();
         Child("SlugTurn", slug, 0, 0, 1, 0.4f, trigger: true).AddComponent<Enemy_Slug_ChangeDir>();
 
-        GameObject block = Make("BlockBreak", 14, 0.5f, 1, 1, "BlockBreak", sprite: true);
+        GameObject block = Make("BlockBreak", 18, 0.5f, 1, 1, "BlockBreak", sprite: true);
         block.AddComponent<BlockBreak>();
 
         GameObject seed = Prefab("Seed", 0.3f, "Enemy", true);
         seed.AddComponent<Seed>();
         foreach (bool shootRight in new[] { false, true })
         {
-            GameObject plant = Make(shootRight ? "PlantRight" : "PlantLeft", shootRight ? 22 : 18, 0.5f, 0.2f, 1, "Enemy", sprite: true);
+            GameObject plant = Make(shootRight ? "PlantRight" : "PlantLeft", shootRight ? 25 : 21, 0.5f, 0.2f, 1, "Enemy", sprite: true);
             Enemy_Plant shooter = plant.AddComponent<Enemy_Plant>();
             shooter.player = player;
             shooter.anim = plant.AddComponent<Animator>();
@@ -456,23 +463,16 @@ public static class Program
 
         GameObject drop = Prefab("GoopDrop", 0.3f, "Enemy", false);
         drop.AddComponent<GoopDrop>();
-        Make("Goop", 26, 7.5f, sprite: true).AddComponent<Enemy_Goop>().GoopDrop = drop.GetComponent<Rigidbody2D>();
+        Make("Goop", 29, 7.5f, sprite: true).AddComponent<Enemy_Goop>().GoopDrop = drop.GetComponent<Rigidbody2D>();
 
         // Its ground check sits at its centre, so that it still finds the ground after its squash
         // turns it upside down.
-        GameObject ball = Make("FireBall", 30, 0.15f, 0.8f, 0.3f, "Enemy", sprite: true);
+        GameObject ball = Make("FireBall", 33, 0.15f, 0.8f, 0.3f, "Enemy", sprite: true);
         ball.AddComponent<Rigidbody2D>();
         ball.AddComponent<Animator>();
         Enemy_FireBall fireBall = ball.AddComponent<Enemy_FireBall>();
         fireBall.groundCheck = Child("FireBallGroundCheck", ball, 0, 0).transform;
         fireBall.whatIsGround = ground;
-
-        GameObject spine = Make("Spine", 36, 3, 8, 8, "Enemy", trigger: true, sprite: true);
-        spine.AddComponent<Animator>();
-        Enemy_Spine chaser = spine.AddComponent<Enemy_Spine>();
-        chaser.player = player;
-        chaser.time = 3;
-        Child("SpineSpikes", spine, 0, 0, 0.8f, 0.8f, "EnemyTrigger", trigger: true);
 
         foreach (Enemy_FlyRandom.MoveType type in new[] { Enemy_FlyRandom.MoveType.MoveTo, Enemy_FlyRandom.MoveType.Shake })
         {

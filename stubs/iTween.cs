@@ -69,7 +69,6 @@ public class iTween : MonoBehaviour
             return;
         }
         transform.position = shake ? from : target;
-        enabled = false;
         Destroy(this);
         if (onComplete != null) onCompleteTarget.SendMessage(onComplete);
     }
