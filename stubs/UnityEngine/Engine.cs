@@ -173,12 +173,7 @@ namespace UnityEngine
         /// <summary>The current scene's objects end, then the builder builds the scene and its objects wake.</summary>
         static void Load(int index)
         {
-            foreach (GameObject go in objects)
-            {
-                go.destroyed = true;
-                foreach (Component part in go.components) part.destroyed = true;
-            }
-            objects.Clear();
+            foreach (GameObject go in objects.ToArray()) Remove(go);
             destroyQueue.Clear();
             Physics2D.Reset(false);
             Application.loadedLevel = index;

@@ -98,11 +98,13 @@ namespace UnityEngine
         }
 
         /// <summary>Calls the named method, of any access, on each of this object's MonoBehaviours.</summary>
-        public void SendMessage(string methodName)
+        public void SendMessage(string methodName) { SendMessage(methodName, null); }
+
+        internal void SendMessage(string methodName, object argument)
         {
             foreach (Component c in components.ToArray())
             {
-                if (c is MonoBehaviour) Engine.Call(c, methodName);
+                if (c is MonoBehaviour) Engine.Call(c, methodName, argument);
             }
         }
 

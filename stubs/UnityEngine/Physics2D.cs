@@ -190,10 +190,7 @@ namespace UnityEngine
             {
                 if (self.gameObject.destroyed) continue;
                 object argument = trigger ? (object)other : new Collision2D { gameObject = other.gameObject };
-                foreach (Component c in self.gameObject.components.ToArray())
-                {
-                    if (c is MonoBehaviour) Engine.Call(c, (trigger ? "OnTrigger" : "OnCollision") + phase, argument);
-                }
+                self.gameObject.SendMessage((trigger ? "OnTrigger" : "OnCollision") + phase, argument);
             }
         }
     }
