@@ -126,7 +126,12 @@ public static class Program
     {
         List<string> names = new List<string>();
         foreach (GameObject go in Engine.objects) names.Add(go.name + (go.active ? "" : " (inactive)"));
-        return "scene " + Application.loadedLevelName + ": " + string.Join(", ", names);
+        string s = "scene " + Application.loadedLevelName + ": " + string.Join(", ", names);
+        foreach ((Rect r, Texture image, ScaleMode mode, bool _) in GUI.draws)
+        {
+            s += "\ndrawn: " + image.name + " at (" + r.x + ", " + r.y + ", " + r.width + ", " + r.height + "), " + mode;
+        }
+        return s;
     }
 
     static string Show(string name)
@@ -134,6 +139,9 @@ public static class Program
         GameObject go = GameObject.Find(name);
         if (go == null) return "no object named " + name;
         string s = name + " [" + go.tag + "] at " + go.transform.position + ", scale " + go.transform.localScale;
+        Quaternion q = go.transform.rotation;
+        s += ", rotation " + ((2 * Mathf.Atan2(q.z, q.w) * Mathf.Rad2Deg + 360) % 360).ToString("0.00", CultureInfo.InvariantCulture);
+        if (go.transform.parent != null) s += ", parent " + go.transform.parent.name;
         Rigidbody2D body = go.GetComponent<Rigidbody2D>();
         if (body != null) s += ", velocity " + body.velocity + (body.isKinematic ? " (kinematic)" : "");
         SpriteRenderer sprite = go.GetComponent<SpriteRenderer>();
@@ -180,7 +188,7 @@ public static class Program
         else if (scene == "LoadLevelNames") BuildLoadLevelNames();
         else if (scene.StartsWith("LevelLoader")) BuildLevelLoader(scene[scene.Length - 1] - '0');
         else if (scene == "Credits") BuildCredits();
-        else if (scene.StartsWith("Level_")) BuildLevel();
+        else if (scene.StartsWith("Level_") || scene == "StartNewGame") BuildLevel();
     }
 
     // ---- shared helpers: an object with a collider and a sprite, a camera, a touch button, a fader
@@ -292,7 +300,7 @@ public static class Program
         LevelLoader page = Make("LevelLoader", 0, 0).AddComponent<LevelLoader>();
         page.currentLevelLoader = "LevelLoader" + world;
         page.nextLevelLoader = world < 5 ? "LevelLoader" + (world + 1) : "LoadLevelNames";
-        page.levelNames = new[] { "Level_" + world };
+        page.levelNames = new[] { "Level_0", "Level_1", "Level_2", "Level_3", "Level_4", "Level_5" };
         page.backButton = Button("Back", cam, -7, -4);
         page.nextLevels = Button("Next", cam, 7, -4);
         page.levels = new List<JoystickSprite>();
@@ -497,8 +505,13 @@ public static class Program
         Ice ice = Make("Ice", 64, 0.5f, 8, 1, trigger: true, sprite: true).AddComponent<Ice>();
         ice.ice = new PhysicsMaterial2D { name = "ice" };
         ice.wall = new PhysicsMaterial2D { name = "wall" };
-        Make("MovingPlatform", 72, 1.25f, 3, 0.5f, "MovingPlatform", sprite: true).layer = GroundLayer;
-        Make("DestroyBubble", 76, 2, 2, 4, trigger: true).AddComponent<DestroyBubble>();
-                return fireBall;
+        Make("MovingPlatform", 72, 1.75f, 3, 0.5f, "MovingPlatform", sprite: true).layer = GroundLayer;
+        // Nothing sets the player's Swim, so a vent with no animator sends the same bubbles up to
+        // DestroyBubble, the water's surface.
+        BubbleMaker vent = Make("BubbleVent", 76, 0.15f).AddComponent<BubbleMaker>();
+        vent.bubble = GameObject.Find("BubbleMaker").GetComponent<BubbleMaker>().bubble;
+        vent.bubbleSpeed = 1;
+        Make("DestroyBubble", 76, 4, 2, 1, trigger: true).AddComponent<DestroyBubble>();
+        return fireBall;
     }
 }
