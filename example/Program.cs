@@ -366,7 +366,7 @@ public static class Program
         Text deathText = Make("DeathText", 2000, 1999).AddComponent<Text>();
         reload.GetComponent<SpriteRenderer>().enabled = false;
 
-        Enemy_FireBall fireBall = BuildEnemies(character.transform, ground);
+        Enemy_FireBall fireBall = BuildEnemies(character.transform, ground, bubbles.bubble);
 
         if (playerKind == "sprite")
         {
@@ -437,7 +437,7 @@ public static class Program
     /// right meets each in turn; to the left, a gravity shifter lies before the exit. Returns the
     /// fire ball that gravity flips.
     /// </summary>
-    static Enemy_FireBall BuildEnemies(Transform player, LayerMask ground)
+    static Enemy_FireBall BuildEnemies(Transform player, LayerMask ground, Bubble bubble)
     {
         Make("GravityShifter", -4, 0.5f, 1, 1, "GravityShifter", sprite: true);
         GameObject spine = Make("Spine", 6, 3, 6, 6, "Enemy", trigger: true, sprite: true);
@@ -509,7 +509,7 @@ public static class Program
         // Nothing sets the player's Swim, so a vent with no animator sends the same bubbles up to
         // DestroyBubble, the water's surface.
         BubbleMaker vent = Make("BubbleVent", 76, 0.15f).AddComponent<BubbleMaker>();
-        vent.bubble = GameObject.Find("BubbleMaker").GetComponent<BubbleMaker>().bubble;
+        vent.bubble = bubble;
         vent.bubbleSpeed = 1;
         Make("DestroyBubble", 76, 4, 2, 1, trigger: true).AddComponent<DestroyBubble>();
         return fireBall;
