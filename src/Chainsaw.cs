@@ -1,7 +1,7 @@
 using UnityEngine;
 //THIS CLASS MAKE THE CHAINSAW ATACHED TO ROTATE IN AN SPECIFIED SPEED
 public class Chainsaw : MonoBehaviour {
-    public float speed = -5f;
+    public float speed = -250f;
 	// Use this for initialization
 	void Start () {
 	
@@ -9,8 +9,7 @@ public class Chainsaw : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        // Rotates by speed degrees per frame, not per second, so the spin rate depends on frame
-        // rate.
-        transform.Rotate(0f, 0f, speed);
+        // Rotates by speed degrees per second, whatever the frame rate.
+        transform.Rotate(0f, 0f, speed * Time.deltaTime);
 	}
 }

@@ -59,24 +59,12 @@ public class CharacterHealth : MonoBehaviour
     void FixedUpdate()
     {
         // Play time is saved when the player leaves for the menu or reloads, using the same input
-        // as the movement script.
+        // as the movement script; the keys are read in Update, where each press is seen once.
         if (playerControl.useTouch)
         {
             if (!anim.GetBool("Dead"))
             {
                 if (playerControl.menuButton.IsFingerDown())
-                {
-                    SetTheTime();
-                }
-            }
-        }
-        else
-        {
-            if (!anim.GetBool("Dead"))
-            {
-                // GetKeyDown in FixedUpdate can miss or repeat presses, since physics steps do not
-                // line up with frames.
-                if (Input.GetKeyDown(KeyCode.R) || Input.GetKeyDown(KeyCode.P))
                 {
                     SetTheTime();
                 }
@@ -96,6 +84,17 @@ public class CharacterHealth : MonoBehaviour
         {
             gameTime += Time.deltaTime;
         }
+
+        if (!playerControl.useTouch)
+        {
+            if (!anim.GetBool("Dead"))
+            {
+                if (Input.GetKeyDown(KeyCode.R) || Input.GetKeyDown(KeyCode.P))
+                {
+                    SetTheTime();
+                }
+            }
+        }
     }
 
     //GUI
@@ -106,9 +105,10 @@ public class CharacterHealth : MonoBehaviour
 
     void SetTheTime()
     {
-        // Adds this scene's time to the running total and saves it, updating currentGameTime too.
+        // Adds the time since the last save to the running total and saves it, updating
+        // currentGameTime too.
         PlayerPrefs.SetFloat("CurrentGameTime", currentGameTime += gameTime);
-        
+        gameTime = 0f;
     }
     //COLISION
     void OnCollisionEnter2D(Collision2D col)
@@ -120,11 +120,17 @@ public class CharacterHealth : MonoBehaviour
                 anim.SetBool("Dead", true);
                 anim.SetTrigger("Die");
 
-                // Death puts gravity back to normal so the body falls down and the next scene
-                // starts upright.
+                // Death puts gravity, the sprite and the slimeys back to normal so the body falls
+                // down and the next scene starts upright.
                 if (Physics2D.gravity.y > 0)
                 {
                     Physics2D.gravity = -Physics2D.gravity;
+                    Flip();
+
+                    foreach (Enemy_FireBall slimey in slimeys)
+                    {
+                        slimey.flipMe = true;
+                    }
                 }
 
                 dead = true;
@@ -162,7 +168,7 @@ public class CharacterHealth : MonoBehaviour
                         }
                     }
 
-                    PlayerPrefs.SetFloat("CurrentGameTime", currentGameTime += gameTime);
+                    SetTheTime();
                     // Advances to the next build index; loadedTouched keeps repeat contacts from
                     // ending the scene twice.
                     screenFaderScript.EndScene(Application.loadedLevel + 1);
@@ -210,6 +216,12 @@ public class CharacterHealth : MonoBehaviour
                 if (Physics2D.gravity.y > 0)
                 {
                     Physics2D.gravity = -Physics2D.gravity;
+                    Flip();
+
+                    foreach (Enemy_FireBall slimey in slimeys)
+                    {
+                        slimey.flipMe = true;
+                    }
                 }
 
                 dead = true;

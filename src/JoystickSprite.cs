@@ -140,9 +140,10 @@ public class JoystickSprite : MonoBehaviour
 
                 if (hit == true)
                 {
-                    // Only a finger different from the holder counts as a press. A finger held
-                    // over the sprite is not recounted every frame.
-                    if (lastfingerid == -1 || lastfingerid != t.fingerId)
+                    // A free joystick is taken by any finger over it; a held one only by a
+                    // finger that has just come down. A finger held over the sprite is not
+                    // recounted every frame.
+                    if (lastfingerid == -1 || (lastfingerid != t.fingerId && t.phase == TouchPhase.Began))
                     {
                         lastfingerid = t.fingerId;
 

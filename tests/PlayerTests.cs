@@ -92,7 +92,7 @@ public class PlayerTests
     [Fact]
     public void KeyboardPlayerWalksTurnsJumpsTwiceLeavesAndSavesProgress()
     {
-        Level(false);
+        Level(false, Health);
         Assert.Equal((11, "Level_0-1"), (PlayerPrefs.GetInt("HighestLevel"), PlayerPrefs.GetString("SavedLevel")));
         Input.axes["Horizontal"] = 1;
         Scene.Frames(2);
@@ -112,6 +112,7 @@ public class PlayerTests
         Input.keysDown.Add(KeyCode.P);
         Scene.Frames(150);
         Assert.Equal(1, Scene.Loads("StartGame"));
+        Assert.Equal(103.68f, PlayerPrefs.GetFloat("CurrentGameTime"), 2);
 
         Level(false, p => { PlayerPrefs.SetInt("HighestLevel", 20); PlayerPrefs.SetString("SavedLevel", "Level_1-9"); });
         Assert.Equal((20, "Level_1-9"), (PlayerPrefs.GetInt("HighestLevel"), PlayerPrefs.GetString("SavedLevel")));
@@ -123,7 +124,7 @@ public class PlayerTests
     [Fact]
     public void TouchPlayerMovesJumpsGoesToMenuAndReloadsOnceDead()
     {
-        Level(true);
+        Level(true, Health);
         int f = Scene.Touch(player.leftButton, gui);
         Scene.Frames(2);
         float left = V.x;
@@ -142,6 +143,7 @@ public class PlayerTests
         Scene.Touch(player.menuButton, gui);
         Scene.Frames(150);
         Assert.Equal(1, Scene.Loads("StartGame"));
+        Assert.Equal(103.14f, PlayerPrefs.GetFloat("CurrentGameTime"), 2);
 
         Level(true);
         player.anim.SetBool("Dead", true);
