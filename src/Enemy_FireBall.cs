@@ -34,13 +34,13 @@ public class Enemy_FireBall : MonoBehaviour {
 		// Squash by travel direction: y scale 0.6 while rising faster than 2, -0.6 while falling
 		// faster than 2, unchanged in between.
 		if(rigidbody2D.velocity.y > 2.0f){
-			Vector3 TheRotation = transform.localScale;
-			TheRotation.y = 0.6f;
-			transform.localScale = TheRotation;
+			Vector3 theScale = transform.localScale;
+			theScale.y = 0.6f;
+			transform.localScale = theScale;
 		}else if(rigidbody2D.velocity.y < -2.0f){
-			Vector3 TheRotation = transform.localScale;
-			TheRotation.y = -0.6f;
-			transform.localScale = TheRotation;
+			Vector3 theScale = transform.localScale;
+			theScale.y = -0.6f;
+			transform.localScale = theScale;
 		}
 		
 		// Jumps only after jumpTimer seconds spent on the ground, since the timer only advances
@@ -72,9 +72,9 @@ public class Enemy_FireBall : MonoBehaviour {
 	void Flip(){
 		// One-shot request: y scale is negated once, then the flag clears.
 		if(flipMe){
-			Vector3 TheRotation = transform.localScale;
-			TheRotation.y *= -1;
-			transform.localScale = TheRotation;
+			Vector3 theScale = transform.localScale;
+			theScale.y *= -1;
+			transform.localScale = theScale;
 			
 			flipMe = false;
 		}

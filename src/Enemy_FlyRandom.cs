@@ -49,10 +49,10 @@ public class Enemy_FlyRandom : MonoBehaviour {
 		float randomX = Random.Range(minX,maxX);
 		float randomY = Random.Range(minY,maxY);
 		
-		Vector3 TheRotation = new Vector3(positionX+randomX, positionY+randomY, 0);
+		Vector3 targetPosition = new Vector3(positionX+randomX, positionY+randomY, 0);
 		// onComplete calls this method again on the same object, so the random movement loops
 		// indefinitely.
-		iTween.MoveTo(gameObject, iTween.Hash("position", TheRotation, "time", moveTime, "onComplete", "MoveToComplete", "onCompleteTarget", gameObject));
+		iTween.MoveTo(gameObject, iTween.Hash("position", targetPosition, "time", moveTime, "onComplete", "MoveToComplete", "onCompleteTarget", gameObject));
 		
 	}
 	

@@ -34,9 +34,9 @@ public class Enemy_Slug : MonoBehaviour {
 	/// Only mirrors the sprite; travel follows dir.
 	/// </summary>
 	public void Flip(){
-		Vector3 TheRotation = transform.localScale;
-		TheRotation.x *= -1;
-		transform.localScale = TheRotation;
+		Vector3 theScale = transform.localScale;
+		theScale.x *= -1;
+		transform.localScale = theScale;
 	}
 	
 	void OnTriggerEnter2D( Collider2D other){

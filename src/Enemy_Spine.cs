@@ -18,9 +18,9 @@ public class Enemy_Spine : MonoBehaviour {
 		anim = GetComponent<Animator>();
 		rate = 1.0f/time;
 		
-		Vector3 TheRotation = transform.localScale;
-	    TheRotation.x *= -1;
-	    transform.localScale = TheRotation;
+		Vector3 theScale = transform.localScale;
+	    theScale.x *= -1;
+	    transform.localScale = theScale;
 	}
 	
 	/// <summary>
