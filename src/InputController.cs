@@ -33,17 +33,17 @@ public class InputController : MonoBehaviour {
 					
 						if(hit)
 						{			
-							if(hit.transform.gameObject.name.ToString() == "Right")
+							if(hit.transform.gameObject.name == "Right")
 							{
 								characterController.move = 1;
 							}
-							else if(hit.transform.gameObject.name.ToString() == "Left")
+							else if(hit.transform.gameObject.name == "Left")
 							{	
 								characterController.move = -1;
 							}
-						    else if(hit.transform.gameObject.name.ToString() == "Jump")
+						    else if(hit.transform.gameObject.name == "Jump")
 							{	
-								characterController.isJumping = true;;	
+								characterController.isJumping = true;	
 							}	
 						}
 		
@@ -56,12 +56,12 @@ public class InputController : MonoBehaviour {
 						if(hit)
 						{
 							// Sliding onto an arrow switches direction to it.
-							if(hit.transform.gameObject.name.ToString() == "Right")
+							if(hit.transform.gameObject.name == "Right")
 							{
 								characterController.move = 0;
 								characterController.move = 1;
 							}
-							else if(hit.transform.gameObject.name.ToString() == "Left")
+							else if(hit.transform.gameObject.name == "Left")
 							{	
 								characterController.move = 0;
 								characterController.move = -1;
@@ -78,12 +78,12 @@ public class InputController : MonoBehaviour {
 					
 						if(hit)
 						{
-							if(hit.transform.gameObject.name.ToString() == "Right")
+							if(hit.transform.gameObject.name == "Right")
 							{
 								characterController.move = 0;
 				
 							}
-							else if(hit.transform.gameObject.name.ToString() == "Left")
+							else if(hit.transform.gameObject.name == "Left")
 							{	
 								characterController.move = 0;
 							
