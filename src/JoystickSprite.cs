@@ -4,18 +4,18 @@ using UnityEngine.Events;
 using UnityEngine.UI;
 
 /* A so so advanced movement system, working with GameObjects, not screen positions. But it is easy to treat input as a Screen based UI.
- * This version has Sprite specific code.d.
+ * This version has Sprite specific code.
  * Not handling max draggable range at the moment.
  * 
  * */
 
 
+/// <summary>
+/// Sprite joystick driven by world-space colliders under the touches rather than screen
+/// rectangles. It records which finger holds it and counts quick repeated presses.
+/// </summary>
 public class JoystickSprite : MonoBehaviour
 {
-    /// <summary>
-    /// Sprite joystick driven by world-space colliders under the touches rather than screen
-    /// rectangles. It records which finger holds it and counts quick repeated presses.
-    /// </summary>
     public GameObject joystick;
     public float radius = 1;
 
@@ -67,8 +67,7 @@ public class JoystickSprite : MonoBehaviour
     {
         bool hit = false;
         // input
-        var count = Input.touchCount;
-        if (count > 0)
+        if (Input.touchCount > 0)
         {
             // Handle finger movements based on touch phase.
             for (var i = 0; i < Input.touchCount; i++)
@@ -76,11 +75,10 @@ public class JoystickSprite : MonoBehaviour
                 Touch t = Input.GetTouch(i);
 
                 Vector2 touchPos = cam.ScreenToWorldPoint(t.position);
-                Vector2 touchPos2 = new Vector2(touchPos.x, touchPos.y);
 
                 // A zero direction makes this a point test at the touch. Only the first collider
                 // found is compared, so another collider there can hide the joystick.
-                RaycastHit2D hit2d = Physics2D.Raycast(touchPos2, Vector2.zero);
+                RaycastHit2D hit2d = Physics2D.Raycast(touchPos, Vector2.zero);
 
                 if (hit2d)
                 {
@@ -125,10 +123,9 @@ public class JoystickSprite : MonoBehaviour
                 bool hit = false;
 
                 Vector2 touchPos = cam.ScreenToWorldPoint(t.position);
-                Vector2 touchPos2 = new Vector2(touchPos.x, touchPos.y);
 
 
-                RaycastHit2D hit2d = Physics2D.Raycast(touchPos2, Vector2.zero);
+                RaycastHit2D hit2d = Physics2D.Raycast(touchPos, Vector2.zero);
 
                 if (hit2d)
                 {
