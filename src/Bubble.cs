@@ -6,7 +6,7 @@ public class Bubble : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
         // Moves up in world space at bubbleSpeed units per second, whatever the bubble's rotation.
-        transform.position += new Vector3(0, 1, 0) * bubbleSpeed * Time.deltaTime;
+        transform.position += Vector3.up * bubbleSpeed * Time.deltaTime;
 	}
 
     //DELETE THE BUBBLE

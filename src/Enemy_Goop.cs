@@ -31,9 +31,8 @@ public class Enemy_Goop : MonoBehaviour {
 	}
 	
 	void Drop(){
-			Rigidbody2D goopClone;
 			// Drops spawn 0.2 units above the pivot.
 			Vector3 newVec = new Vector3 (0.0f,0.2f,0.0f);
-			goopClone = Instantiate(GoopDrop, transform.position + newVec, transform.rotation) as Rigidbody2D;
+			Instantiate(GoopDrop, transform.position + newVec, transform.rotation);
 	}
 }
